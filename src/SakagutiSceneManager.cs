@@ -159,7 +159,7 @@ public class SakagutiSceneManager : SingletonMonoBehaviour<SakagutiSceneManager>
 
         _startAnimationFinish = false;
 
-        SoundManager.Instance.PlayBGM((int)SoundManager.BGM.BOSS);
+        SoundManager.Instance.PlayBGM((int)SoundManager.SOUND_ID.BATTLE_VOICE);
         _playerSpecial.GetComponent<TweenColor>().enabled = false;
 
     }
@@ -211,7 +211,7 @@ public class SakagutiSceneManager : SingletonMonoBehaviour<SakagutiSceneManager>
         // panel from appearing over the result of the finishing move.
         _startAnimationFinish = false;
 
-        SoundManager.Instance.PlaySE((int)SoundManager.SE.LAST);
+        SoundManager.Instance.PlaySE((int)SoundManager.SE_ID.KNOCK_DOWN);
         // The finisher only wins with the special gauge at 90% or more and the enemy below 10% HP.
         // Update shows the button only at a full gauge, so the 0.9 threshold matters only if the
         // button is pressed some other way.
@@ -307,7 +307,7 @@ public class SakagutiSceneManager : SingletonMonoBehaviour<SakagutiSceneManager>
             if (_playerActionControl.GetComponent<CharaGrapllingControlBase>().GetCharaHPRate() <= 0f)
             {
                 _losePanel.SetActive(true);
-                SoundManager.Instance.PlaySE((int)SoundManager.SE.LAST);
+                SoundManager.Instance.PlaySE((int)SoundManager.SE_ID.KNOCK_DOWN);
             }
             //再生中といつ判定を行う
             _playerActionControl.GetComponent<TweenColor>().enabled = true;
@@ -337,7 +337,7 @@ public class SakagutiSceneManager : SingletonMonoBehaviour<SakagutiSceneManager>
             // fire only once.
             _startAnimationFinish = false;
             _losePanel.SetActive(true);
-            SoundManager.Instance.PlaySE((int)SoundManager.SE.LAST);
+            SoundManager.Instance.PlaySE((int)SoundManager.SE_ID.KNOCK_DOWN);
         }
 
         //必殺可能時ですぐに反応できるようにすぐ必殺判定を行う

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// ASKAステージのマネージャ
+/// </summary>
+public class ASKAGameManager : MonoBehaviour {
+    //初回オープニングスキップ
+    public static bool _openingSkip;
+}

@@ -1,0 +1,32 @@
+using Player;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class TitleTests : GameTest
+{
+    [Fact]
+    public void TitleScrollsThenStartButtonFadesIntoStageSelect()
+    {
+        Start();
+        Assert.Equal("BOTIBOTI", Session.Bgm());
+        float before = Session.Find("Background").GetComponent<RawImage>().uvRect.y;
+        Wait(1);
+        Assert.True(Session.Find("Background").GetComponent<RawImage>().uvRect.y < before);
+        Assert.Contains("StartButton  [tap]", Session.Show());
+
+        Tap("StartButton");
+        Assert.True(Shown("FadePanel"));
+        Wait(0.3f);
+        Assert.Equal("StageSelect", Scene);
+        Assert.Equal("HANNINNHA", Session.Bgm());
+        Assert.True(Shown("FadePanel"));
+        Wait(1);
+        Assert.False(Shown("FadePanel"));
+        Assert.Contains("scene: StageSelect", Session.Show());
+        Assert.Equal("no active object named Nowhere", Session.Tap("Nowhere"));
+        Assert.Equal("unknown command: jump", Session.Run("jump"));
+        Tap("SoundButton");
+        Assert.True(Shown("OffMark"));
+    }
+}
