@@ -124,7 +124,7 @@ namespace Player
         public void OnPointerUp(PointerEventData eventData) => onUp.Invoke();
     }
 
-    [AttributeUsage(AttributeTargets.Method)]
+    [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public class SceneAttribute : Attribute
     {
         public string Name { get; }

@@ -144,6 +144,9 @@ namespace Player
             if (text != null && text.text.Length > 0) parts.Add($"\"{text.text.Replace("\n", "\\n")}\"");
             RawImage raw = g.GetComponent<RawImage>();
             if (raw != null && raw.texture != null) parts.Add($"texture: {raw.texture.name}");
+            Graphic graphic = g.GetComponent<Graphic>();
+            if (graphic != null && graphic.color.a <= 0) parts.Add("(transparent)");
+            else if (graphic != null && Math.Min(graphic.color.r, Math.Min(graphic.color.g, graphic.color.b)) < 1) parts.Add("(dimmed)");
             Button b = g.GetComponent<Button>();
             if (b != null && b.enabled && b.interactable) parts.Add("[tap]");
             if (g.GetComponents<IPointerDownHandler>().Any()) parts.Add("[hold]");

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Player;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -23,6 +25,18 @@ public abstract class GameTest : IDisposable
         Directory.CreateDirectory(Data);
         Console.SetOut(output);
         UnityEngine.Random.InitState(1);
+        LaunchStatics();
+    }
+
+    /// <summary>The game's static fields as a fresh launch has them, read before any test runs.</summary>
+    static readonly (FieldInfo field, object value)[] launch = typeof(SoundManager).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters)
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
+    static void LaunchStatics()
+    {
+        foreach (var (field, value) in launch) field.SetValue(null, value);
     }
 
     public void Dispose()
@@ -43,6 +57,29 @@ public abstract class GameTest : IDisposable
     protected void Hold(string name, float seconds) => Assert.Null(Session.Hold(name, seconds));
     protected void Drag(string name, string target) => Assert.Null(Session.Drag(name, target));
     protected void Wait(float seconds) => Session.Wait(seconds);
+
+    /// <summary>Matui from stage select, through the opening, description and tutorial to play.</summary>
+    protected void MatuiToPlay()
+    {
+        Start("StageSelect");
+        Tap("MatuiButton");
+        Wait(3.5f);
+        Tap("CloseDescription");
+        Tap("TutorialPanel");
+    }
+
+    /// <summary>Six dust creatures, the stash, the woman: Matui's clear animation ends in a win.</summary>
+    protected void WinMatui()
+    {
+        MatuiToPlay();
+        Wait(10.5f);
+        for (int i = 0; i < 24; i++) Tap("Hokori(Clone)");
+        Tap("DustBoxButton");
+        Tap("KusuriDiscover");
+        Tap("KusuriDiscoverCallBack");
+        Tap("WomanDiscover");
+        Wait(4.8f);
+    }
 
     protected static string Scene => SceneManager.GetActiveScene().name;
     protected static bool Shown(string name) => Session.Find(name) != null;
