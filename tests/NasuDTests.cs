@@ -1,0 +1,81 @@
+using Player;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class NasuDTests : GameTest
+{
+    static Vector3 ScaleOf(string name) => Session.Find(name).transform.localScale;
+
+    /// <summary>An item's popup, then OK.</summary>
+    void Get(string item)
+    {
+        Tap(item);
+        Wait(0.4f);
+        Tap("OKButton");
+        Wait(0.4f);
+    }
+
+    [Fact]
+    public void PopupItemsFillTheMenuAndAShortReplayLoses()
+    {
+        Start("StageSelect");
+        Tap("NasuDButton");
+        Wait(1);
+        Assert.Equal("ナスD", TextOf("StageStartTitle"));
+        Tap("TopCriminalButtonEvent");
+        Wait(0.4f);
+        Assert.Equal(Vector3.one, ScaleOf("GameView"));
+        Assert.Equal(Vector3.zero, ScaleOf("TopView"));
+
+        Tap("senzai");
+        Wait(0.4f);
+        Assert.Equal(Vector3.one, ScaleOf("PopupBackground"));
+        Assert.Equal("洗剤ゲット", TextOf("PopupTitle"));
+        Assert.Equal("洗剤で体を洗って上げれる。汚れが少し落ちる", TextOf("PopupDescription"));
+        Assert.Equal("senzai", TextureOf("PopupItemImage"));
+        Tap("OKButton");
+        Wait(0.4f);
+        Assert.Equal(Vector3.zero, ScaleOf("PopupBackground"));
+        Assert.Equal("senzai", TextureOf("Slot1"));
+        Assert.False(Shown("GameView/senzai"));
+        Get("witfruit");
+        Assert.Null(TextureOf("Slot2"));
+        Assert.True(Shown("GameView/witfruit"));
+
+        Tap("StartButtonEvent");
+        Assert.True(Session.Find("StartItem").GetComponent<uTools.TweenShake>().enabled);
+        Assert.Equal("senzai", TextureOf("Rider"));
+        Assert.False(Shown("Slot1"));
+        Wait(1.1f);
+        Assert.False(Shown("Rider"));
+        Assert.True(Shown("ResultPanel/LoseImage"));
+        Assert.False(Shown("StartButtonEvent"));
+        Wait(1.6f);
+        Assert.True(Shown("Lose"));
+    }
+
+    [Fact]
+    public void ReplayRidesTheSlotsInOrderAndFourWin()
+    {
+        Start("NasuD");
+        Tap("TopCriminalButtonEvent");
+        Get("tawashi");
+        Get("hyouhaku");
+        Get("senzai");
+        // Play fills three slots at most (the fruit adds nothing): the fourth is given here.
+        Session.Find("Slot4").GetComponent<RawImage>().texture = Build.Tex("extra");
+
+        Tap("StartButtonEvent");
+        foreach (string item in new[] { "tawashi", "hyouhaku", "senzai", "extra" })
+        {
+            Assert.Equal(item, TextureOf("Rider"));
+            Tap("StartButtonEvent");
+            Wait(1);
+        }
+        Assert.True(Shown("ResultPanel/WinImage"));
+        Wait(1.6f);
+        Assert.True(Shown("Result"));
+        Assert.False(Shown("Lose"));
+    }
+}
