@@ -1,6 +1,5 @@
 using Player;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class NasuDTests : GameTest
@@ -56,26 +55,26 @@ public class NasuDTests : GameTest
     }
 
     [Fact]
-    public void ReplayRidesTheSlotsInOrderAndFourWin()
+    public void ReplayRidesTheSlotsInOrderAndThreeItemsStillLose()
     {
         Start("NasuD");
         Tap("TopCriminalButtonEvent");
         Get("tawashi");
         Get("hyouhaku");
         Get("senzai");
-        // Play fills three slots at most (the fruit adds nothing): the fourth is given here.
-        Session.Find("Slot4").GetComponent<RawImage>().texture = Build.Tex("extra");
+        Get("witfruit");
+        Assert.Null(TextureOf("Slot4"));
 
         Tap("StartButtonEvent");
-        foreach (string item in new[] { "tawashi", "hyouhaku", "senzai", "extra" })
+        foreach (string item in new[] { "tawashi", "hyouhaku", "senzai" })
         {
             Assert.Equal(item, TextureOf("Rider"));
             Tap("StartButtonEvent");
             Wait(1);
         }
-        Assert.True(Shown("ResultPanel/WinImage"));
+        Assert.True(Shown("ResultPanel/LoseImage"));
+        Assert.False(Shown("ResultPanel/WinImage"));
         Wait(1.6f);
-        Assert.True(Shown("Result"));
-        Assert.False(Shown("Lose"));
+        Assert.True(Shown("Lose"));
     }
 }
