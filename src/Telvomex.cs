@@ -334,7 +334,7 @@ public class StageFinishManager : SingletonMonoBehaviour<StageFinishManager>
             {
                 _backGroundObject.GetComponent<RawImage>().texture = _backGroundTextureList[7];
             }
-            if (SceneManager.GetActiveScene().name == SceneConstants.INSTA_INOUE_SCENE_NAME)
+            if (SceneManager.GetActiveScene().name == SceneConstants.INSTA_INOUE_SCENE_NAME && InstaInoueSceneManager._sceneVersion == 2)
             {
                 _backGroundObject.GetComponent<RawImage>().texture = _backGroundTextureList[8];
             }

@@ -75,6 +75,7 @@ public class InstaInoueTests : GameTest
         Tap("FinishAndResult");
         Wait(0.6f);
         Assert.True(Shown("Result"));
+        Assert.Equal("win_inoue", TextureOf("FinishBackground"));
         Assert.Equal(1, Pref("inoue_clear"));
         Assert.Equal(-1, Pref("inoue2_clear"));
     }
@@ -144,6 +145,7 @@ public class InstaInoueTests : GameTest
         Wait(1.1f);
         Tap("FinishAndResult");
         Wait(0.6f);
+        Assert.Equal("win_inoue2", TextureOf("FinishBackground"));
         Assert.Equal(1, Pref("inoue2_clear"));
         Assert.Equal(-1, Pref("inoue_clear"));
     }

@@ -32,9 +32,7 @@ namespace Player
                 {
                     string n = i == 0 ? "" : "2";
                     fox[i] = Button(stage, "GetFoxDiscocer" + n, i == 0 ? -400 : 400, i == 0 ? 700 : 0, m, "GetFoxDiscocer" + n);
-                    GameObject found = Button(fox[i], "GetFoxheadobject" + n, m, "GetFoxheadobject" + n);
-                    Wire(found.GetComponent<Button>().onClick, m, "GetTibettoOpen");
-                    found.SetActive(false);
+                    Button(fox[i], "GetFoxheadobject" + n, m, "GetFoxheadobject" + n).SetActive(false);
                     item[i] = Picture(stage, "foxhead" + n, "foxhead", i == 0 ? -100 : 100, -800, false).gameObject;
                     item[i].Add<DragControlMountainCherryManager>();
                     item[i].Box();
