@@ -1,0 +1,15 @@
+using static Player.Build;
+
+namespace Player
+{
+    public static partial class Scenes
+    {
+        /// <summary>Only the frame and the manager: the header's hints are all this stage's code uses.</summary>
+        [Scene("ASKA")]
+        static void Aska()
+        {
+            StageFrame();
+            Obj("ASKAGameManager").Add<ASKAGameManager>();
+        }
+    }
+}
