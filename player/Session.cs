@@ -119,7 +119,7 @@ namespace Player
             return null;
         }
 
-        /// <summary>Scene, timeScale, playing BGM, then every active object with what it shows.</summary>
+        /// <summary>Scene, timeScale, playing BGM, then every active object with what it shows and where.</summary>
         public static string Show()
         {
             var s = new StringBuilder();
@@ -151,6 +151,8 @@ namespace Player
             if (b != null && b.enabled && b.interactable) parts.Add("[tap]");
             if (g.GetComponents<IPointerDownHandler>().Any()) parts.Add("[hold]");
             if (g.GetComponents<IDragHandler>().Any()) parts.Add("[drag]");
+            Vector3 at = g.transform.localPosition;
+            if (at.x != 0 || at.y != 0) parts.Add($"@({at.x:0.#}, {at.y:0.#})");
             s.Append(' ', depth * 2).Append(g.name);
             if (parts.Count > 0) s.Append("  ").Append(string.Join(" ", parts));
             s.AppendLine();
