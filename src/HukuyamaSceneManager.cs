@@ -136,7 +136,8 @@ public class HukuyamaSceneManager : SingletonMonoBehaviour<HukuyamaSceneManager>
 
     public void DeathObjectOpen()
     {
-
+        _deathObject.SetActive(true);
+        _deathObject.transform.GetChild(0).GetComponent<uTools.TweenScale>().Play(true);
     }
 
     public void PasswordObjectOpen()

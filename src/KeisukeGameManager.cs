@@ -108,8 +108,8 @@ public class KeisukeGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Turning a guest down only makes that button non-interactable. It does not change activeSelf,
-    /// and activeSelf is what StartButtonAction checks.
+    /// Turning a guest down makes that button non-interactable, and interactable is what
+    /// StartButtonAction checks.
     /// </summary>
     public void PopupRightButtonAction()
     {
@@ -162,15 +162,15 @@ public class KeisukeGameManager : MonoBehaviour
 
     public void StartButtonAction()
     {
-        // Lose if any of a, c, e, g, j is still active. Lose also if any of b, d, f, h is
-        // inactive. Otherwise win. The flags of i and k have no effect.
-        if(aSan.activeSelf == true || cSan.activeSelf == true || eSan.activeSelf == true || gSan.activeSelf == true || jSan.activeSelf == true)
+        // Lose if any of a, c, e, g, j is still interactable. Lose also if any of b, d, f, h has
+        // been turned down. Otherwise win. The buttons of i and k have no effect.
+        if(aSan.GetComponent<Button>().interactable == true || cSan.GetComponent<Button>().interactable == true || eSan.GetComponent<Button>().interactable == true || gSan.GetComponent<Button>().interactable == true || jSan.GetComponent<Button>().interactable == true)
         {
             resultPanel.SetActive(true);
             loseImage.SetActive(true);
             Invoke("Lose", 1.0f);
         }
-        else if(bSan.activeSelf == false || dSan.activeSelf == false || fSan.activeSelf == false || hSan.activeSelf == false)
+        else if(bSan.GetComponent<Button>().interactable == false || dSan.GetComponent<Button>().interactable == false || fSan.GetComponent<Button>().interactable == false || hSan.GetComponent<Button>().interactable == false)
         {
             resultPanel.SetActive(true);
             loseImage.SetActive(true);
