@@ -18,11 +18,6 @@ namespace Player
             foreach (MethodInfo m in typeof(Scenes).GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 foreach (SceneAttribute a in m.GetCustomAttributes<SceneAttribute>())
                     Engine.Scenes[a.Name] = (Action)Delegate.CreateDelegate(typeof(Action), m);
-            // Stages not built yet: an empty stage frame.
-            foreach (string name in new[] { "MountainCherry", "MountainCherry2", "InstaInoue", "Yasumura", "Akira100Percent",
-                "Sakaguti", "Toyotagiin", "ASKA", "Hotel", "Narumiya", "Hukuyama", "Keisuke", "Missile", "NasuD", "Obokata",
-                "Stalker", "Samura", "SentenceSpring" })
-                if (!Engine.Scenes.ContainsKey(name)) Engine.Scenes[name] = () => StageFrame();
         }
 
         /// <summary>SoundManager with its three sources and clips named after its enums; the fade.</summary>
