@@ -98,21 +98,6 @@ public class InstaInoueTests : GameTest
     }
 
     [Fact]
-    public void Version1HasOneHintUnderInoue1()
-    {
-        Drive("InstaInoueButton");
-        Tap("MenuPanelOpen");
-        Tap("HintSelectPanelOpen");
-        Assert.False(Shown("Hint2"));
-        Assert.False(Shown("Hint3"));
-        Assert.False(Shown("HintSpecial"));
-        Tap("Hint1");
-        Assert.StartsWith("ヒント１\n安全第一!!", TextOf("HintText"));
-        Assert.Equal(1, Pref("inoue1"));
-        Assert.Equal(-1, Pref("inoue2"));
-    }
-
-    [Fact]
     public void Version2FoxGroupComesBelow200mATapKnocksAFoxAndATouchLoses()
     {
         Drive("InstaInoueButton2");

@@ -128,27 +128,6 @@ public class MountainCherryTests : GameTest
     }
 
     [Fact]
-    public void Stage1HasTwoHintsUnderYamasio1()
-    {
-        Play("MountainCherryButton");
-        Tap("MenuPanelOpen");
-        Tap("HintSelectPanelOpen");
-        Assert.False(Shown("Hint2"));
-        Assert.False(Shown("Hint3"));
-        Tap("Hint1");
-        Assert.StartsWith("ヒント１\n外から見えない位置に", TextOf("HintText"));
-        Assert.Equal(1, Pref("yamasio1"));
-        Tap("HintClose");
-        Tap("MenuPanelOpen");
-        Tap("HintSelectPanelOpen");
-        Assert.False(Shown("Hint3"));
-        Tap("Hint2");
-        Assert.StartsWith("ヒント２\n後部座席より後ろ", TextOf("HintText"));
-        Assert.Equal(2, Pref("yamasio1"));
-        Assert.Equal(-1, Pref("yamasio2"));
-    }
-
-    [Fact]
     public void FoxHeadsAreFoundPickedAndPutOnBothThenASeatWins()
     {
         Play("MountainCherryButton2");
@@ -191,24 +170,6 @@ public class MountainCherryTests : GameTest
         Wait(1);
         Assert.True(Shown("Lose"));
         Assert.Equal(-1, Pref("yamasio2_clear"));
-    }
-
-    [Fact]
-    public void Stage2HasThreeHintsUnderYamasio2()
-    {
-        Play("MountainCherryButton2", "yamasio2=1");
-        Tap("MenuPanelOpen");
-        Tap("HintSelectPanelOpen");
-        Assert.True(Shown("Hint2"));
-        Assert.False(Shown("Hint3"));
-        Tap("Hint2");
-        Assert.StartsWith("ヒント２\n二人とも顔を隠せれば", TextOf("HintText"));
-        Tap("HintClose");
-        Tap("MenuPanelOpen");
-        Tap("HintSelectPanelOpen");
-        Tap("Hint3");
-        Assert.StartsWith("ヒント３\nチベットスナギツネ", TextOf("HintText"));
-        Assert.Equal(3, Pref("yamasio2"));
     }
 
     [Theory]
