@@ -119,7 +119,7 @@ namespace Player
             return null;
         }
 
-        /// <summary>Scene, timeScale, playing BGM, then every active object with what it shows and where.</summary>
+        /// <summary>Scene, timeScale, playing BGM, then every active object with what it shows, where and at what scale.</summary>
         public static string Show()
         {
             var s = new StringBuilder();
@@ -153,6 +153,8 @@ namespace Player
             if (g.GetComponents<IDragHandler>().Any()) parts.Add("[drag]");
             Vector3 at = g.transform.localPosition;
             if (at.x != 0 || at.y != 0) parts.Add($"@({at.x:0.#}, {at.y:0.#})");
+            Vector3 size = g.transform.localScale;
+            if (size.x != 1 || size.y != 1) parts.Add($"scale({size.x:0.##}, {size.y:0.##})");
             s.Append(' ', depth * 2).Append(g.name);
             if (parts.Count > 0) s.Append("  ").Append(string.Join(" ", parts));
             s.AppendLine();
