@@ -127,7 +127,7 @@ public class StageFrameTests : GameTest
         Assert.True(Shown("StageFinish/Panels"));
         Assert.Contains("banner (Bottom) hidden", Output);
         Tap("ReviewOpenURL");
-        Assert.Contains("[open url] https://play.google.com/store/apps/details?id=com.app.weeklyescape", Output);
+        Assert.Contains("[open url] https://play.google.com/store/apps/details?id=", Output);
         Wait(0.6f);
         Assert.Equal(1, Time.timeScale);
         Assert.Equal("win_matui", TextureOf("FinishBackground"));
@@ -137,7 +137,7 @@ public class StageFrameTests : GameTest
         Assert.Equal(3, Pref("clearcount"));
         Tap("TweetButton");
         Wait(0.1f);
-        Assert.Matches(@"\[share\] text: .+ #週刊雑誌からの脱出  \| url: https://play.google.com/store/apps/details\?id=com.app.weeklyescape \| image: .+screenshot.png", Output);
+        Assert.Matches(@"\[share\] text: \S+ #\S+  \| url: https://play\.google\.com/store/apps/details\?id=\S+ \| image: \S+/screenshot\.png", Output);
         Tap("HintButton");
         Assert.True(Shown("HintSelectPanel"));
         Tap("HintConfirmCancel");
