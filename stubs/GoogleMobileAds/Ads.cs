@@ -33,6 +33,7 @@ namespace GoogleMobileAds.Api
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdLoaded;
+        // A load always succeeds here, so OnAdFailedToLoad and OnAdLeavingApplication are never raised.
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdStarted;
@@ -57,13 +58,6 @@ namespace GoogleMobileAds.Api
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
             OnAdClosed?.Invoke(this, EventArgs.Empty);
-        }
-
-        // Raised by a real SDK only; kept so the wrappers' subscriptions compile.
-        internal void Unused(AdFailedToLoadEventArgs args)
-        {
-            OnAdFailedToLoad?.Invoke(this, args);
-            OnAdLeavingApplication?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -16,9 +16,6 @@ namespace UnityEngine
 
         /// <summary>Scene name to builder; a builder makes the scene's objects.</summary>
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-        public static int FrameCount { get; private set; }
-        /// <summary>Exceptions thrown by the game's code and reported, as Unity logs them.</summary>
-        public static int ErrorCount { get; private set; }
         internal static bool mouseDown;
 
         internal static readonly List<Transform> roots = new List<Transform>();
@@ -38,7 +35,7 @@ namespace UnityEngine
         {
             foreach (Transform t in roots.ToList()) DestroyNow(t.gameObject);
             roots.Clear(); all.Clear(); kept.Clear(); destroys.Clear(); invokes.Clear(); coroutines.Clear(); contacts.Clear();
-            activeScene = ""; pendingScene = null; FrameCount = 0; ErrorCount = 0; mouseDown = false; suppress = 0;
+            activeScene = ""; pendingScene = null; mouseDown = false; suppress = 0;
             Time.timeScale = 1f; Time.deltaTime = 0f;
             PlayerPrefs.Unload();
         }
@@ -49,7 +46,6 @@ namespace UnityEngine
         /// <summary>Runs one frame; input runs after Start, before Update; tap makes GetMouseButtonDown(0) true.</summary>
         public static void Frame(Action input = null, bool tap = false)
         {
-            FrameCount++;
             mouseDown = tap;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.unscaledDeltaTime = FrameTime;
@@ -82,9 +78,9 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Behaviours() => all.OfType<MonoBehaviour>();
 
+        /// <summary>An exception thrown by the game's code is printed and the game goes on, as Unity logs it.</summary>
         internal static void Report(Exception e)
         {
-            ErrorCount++;
             Console.WriteLine($"Exception: {e.GetType().Name}: {e.Message}{Environment.NewLine}{e.StackTrace?.Split('\n').FirstOrDefault()?.Trim()}");
         }
 

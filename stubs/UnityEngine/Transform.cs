@@ -65,7 +65,6 @@ namespace UnityEngine
             if (wasActive != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !wasActive);
         }
 
-        public int GetSiblingIndex() => Siblings.IndexOf(this);
         public void SetSiblingIndex(int index)
         {
             List<Transform> list = Siblings;

@@ -66,7 +66,6 @@ namespace UnityEngine.Events
 
         /// <summary>Scene wiring, as a scene's inspector stores it; copied by Instantiate.</summary>
         public void AddPersistentListener(Object target, string method, params object[] args) => persistent.Add((target, method, args));
-        public int GetPersistentEventCount() => persistent.Count;
 
         internal UnityEventBase Copy(Dictionary<Object, Object> map)
         {
