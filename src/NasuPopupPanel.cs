@@ -36,9 +36,9 @@ public class NasuDGameManager : MonoBehaviour
     [SerializeField]public GameObject senzai;
     [SerializeField]public GameObject hyouhaku;
     [SerializeField]public GameObject tawashi;
+    [SerializeField]public GameObject witfruit;
     /// <summary>
-    /// Entries are indexed by the value passed to GetItemEvent; index 3 has no matching scene
-    /// object in ItemGetComplete.
+    /// Entries are indexed by the value passed to GetItemEvent.
     /// </summary>
     private ItemInfo[] itemsInfos =
     {
@@ -72,8 +72,7 @@ public class NasuDGameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves the picked item's texture into the first free menu slot and hides the scene object;
-    /// index 3 adds nothing.
+    /// Moves the picked item's texture into the first free menu slot and hides the scene object.
     /// </summary>
     public void ItemGetComplete()
     {
@@ -91,6 +90,11 @@ public class NasuDGameManager : MonoBehaviour
         {
             AddItemInMenu(hyouhaku.GetComponent<RawImage>().texture);
             hyouhaku.SetActive(false);
+        }
+        else if(currentIndex == 3)
+        {
+            AddItemInMenu(witfruit.GetComponent<RawImage>().texture);
+            witfruit.SetActive(false);
         }
         // Reset to -1 so a stray OK press matches no item.
         this.currentIndex = -1;

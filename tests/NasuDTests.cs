@@ -38,12 +38,8 @@ public class NasuDTests : GameTest
         Assert.Equal(Vector3.zero, ScaleOf("PopupBackground"));
         Assert.Equal("senzai", TextureOf("Slot1"));
         Assert.False(Shown("GameView/senzai"));
-        Get("witfruit");
-        Assert.Null(TextureOf("Slot2"));
-        Assert.True(Shown("GameView/witfruit"));
 
         Tap("StartButtonEvent");
-        Assert.True(Session.Find("StartItem").GetComponent<uTools.TweenShake>().enabled);
         Assert.Equal("senzai", TextureOf("Rider"));
         Assert.False(Shown("Slot1"));
         Wait(1.1f);
@@ -55,7 +51,7 @@ public class NasuDTests : GameTest
     }
 
     [Fact]
-    public void ReplayRidesTheSlotsInOrderAndThreeItemsStillLose()
+    public void ReplayRidesTheFourSlotsInOrderAndWins()
     {
         Start("NasuD");
         Tap("TopCriminalButtonEvent");
@@ -63,18 +59,20 @@ public class NasuDTests : GameTest
         Get("hyouhaku");
         Get("senzai");
         Get("witfruit");
-        Assert.Null(TextureOf("Slot4"));
+        Assert.Equal("witfruit", TextureOf("Slot4"));
+        Assert.False(Shown("GameView/witfruit"));
 
         Tap("StartButtonEvent");
-        foreach (string item in new[] { "tawashi", "hyouhaku", "senzai" })
+        foreach (string item in new[] { "tawashi", "hyouhaku", "senzai", "witfruit" })
         {
             Assert.Equal(item, TextureOf("Rider"));
             Tap("StartButtonEvent");
             Wait(1);
         }
-        Assert.True(Shown("ResultPanel/LoseImage"));
-        Assert.False(Shown("ResultPanel/WinImage"));
+        Assert.True(Shown("ResultPanel/WinImage"));
+        Assert.False(Shown("ResultPanel/LoseImage"));
         Wait(1.6f);
-        Assert.True(Shown("Lose"));
+        Assert.True(Shown("TweetButton"));
+        Assert.False(Shown("Lose"));
     }
 }

@@ -30,7 +30,7 @@ namespace Player
                 Wire(g.Add<Button>().onClick, m, "GetItemEvent", i);
                 return g;
             }).ToArray();
-            m.Set("senzai", found[0]).Set("tawashi", found[1]).Set("hyouhaku", found[2]);
+            m.Set("senzai", found[0]).Set("tawashi", found[1]).Set("hyouhaku", found[2]).Set("witfruit", found[3]);
 
             GameObject menu = Obj("Menu", game, 0, -700);
             m.Set("items", Enumerable.Range(1, 4).Select(i =>
