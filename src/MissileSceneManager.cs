@@ -54,9 +54,9 @@ public class MissileSceneManager : SingletonMonoBehaviour<MissileSceneManager> {
             //秒数が0になったらゲームオーバーにする
             if ( _timelimit <= 0f ) {
                 _timelimit = 0;
-                // Once the timer reaches 0, Init(false) is called on every frame that screen two
-                // stays active.
+                // The loss is reported once; the manager then stops, and the timer with it.
                 StageFinishManager.Instance.Init( false );
+                enabled = false;
             }
 
             //秒数を表示
@@ -99,6 +99,7 @@ public class MissileSceneManager : SingletonMonoBehaviour<MissileSceneManager> {
     //クリア
     public void Clear() {
         StageFinishManager.Instance.Init( true );
+        enabled = false;
     }
 
     //タップされたら残り回数が一つ減る

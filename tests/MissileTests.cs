@@ -39,10 +39,14 @@ public class MissileTests : GameTest
         Assert.True(Shown("Result"));
         Assert.True(Shown("TweetButton"));
         Assert.False(Shown("Lose"));
+        Tap("ReviewPanelClose");
+        Wait(59);
+        Assert.True(Shown("TweetButton"));
+        Assert.False(Shown("Lose"));
     }
 
     [Fact]
-    public void ScreenTwoIsLostWhenTheTimeRunsOut()
+    public void ScreenTwoIsLostWhenTheTimeRunsOutAndRetryPlaysAgain()
     {
         Start("Missile");
         ToScreenTwo();
@@ -53,6 +57,12 @@ public class MissileTests : GameTest
         Assert.False(Shown("Result"));
         Wait(1.1f);
         Assert.True(Shown("Lose"));
+        Tap("RetryButton");
+        Wait(3);
+        Assert.Equal(1, UnityEngine.Time.timeScale);
+        ToScreenTwo();
+        Wait(2);
+        Assert.Equal("57", TextOf("TimeText"));
     }
 
     /// <summary>Superman left of trump left of the missile fires; any other order is game over.</summary>
