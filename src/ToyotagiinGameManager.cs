@@ -185,10 +185,8 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
                 if (container1.GetComponent<RawImage>().texture.name == "chibettotaoru")
                 {
                     container1.GetComponent<RawImage>().texture = _taoruTexture;
-                    // ResetProperties runs before the new click handler is added. The old
-                    // listeners are not removed here, so TibesunaTaoruGetPopup stays attached
-                    // alongside TaoruPopup.
                     container1.GetComponent<DraggableScript>().ResetProperties();
+                    container1.GetComponent<Button>().onClick.RemoveAllListeners();
                     container1.GetComponent<Button>().onClick.AddListener(TaoruPopup);
                     container1.GetComponent<RawImage>().SetNativeSize();
                     container1.GetComponent<ToyotagiinDragControlManager>()._isTaoru = true;
@@ -200,6 +198,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
                 {
                     container2.GetComponent<RawImage>().texture = _taoruTexture;
                     container2.GetComponent<DraggableScript>().ResetProperties();
+                    container2.GetComponent<Button>().onClick.RemoveAllListeners();
                     container2.GetComponent<Button>().onClick.AddListener(TaoruPopup);
                     container2.GetComponent<ToyotagiinDragControlManager>()._isTaoru = true;
                     container2.GetComponent<RawImage>().SetNativeSize();
@@ -211,6 +210,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
                 {
                     container3.GetComponent<RawImage>().texture = _taoruTexture;
                     container3.GetComponent<DraggableScript>().ResetProperties();
+                    container3.GetComponent<Button>().onClick.RemoveAllListeners();
                     container3.GetComponent<Button>().onClick.AddListener(TaoruPopup);
                     container3.GetComponent<ToyotagiinDragControlManager>()._isTaoru = true;
                     container3.GetComponent<RawImage>().SetNativeSize();
@@ -222,6 +222,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
                 {
                     container4.GetComponent<RawImage>().texture = _taoruTexture;
                     container4.GetComponent<DraggableScript>().ResetProperties();
+                    container4.GetComponent<Button>().onClick.RemoveAllListeners();
                     container4.GetComponent<Button>().onClick.AddListener(TaoruPopup);
                     container4.GetComponent<ToyotagiinDragControlManager>()._isTaoru = true;
                     container4.GetComponent<RawImage>().SetNativeSize();

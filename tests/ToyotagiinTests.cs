@@ -179,6 +179,21 @@ public class ToyotagiinTests : GameTest
         Assert.Null(Item("Holder3"));
     }
 
+    [Fact]
+    public void TheTowelThatWasAFoxOpensOnlyTheTowelPopup()
+    {
+        ToPlay();
+        Tap("Holder2");
+        Tap("Slot1");
+        Tap("CommonPopupClose");
+        Assert.Equal("taoru", Item("Slot1"));
+        Tap("Slot1");
+        Assert.True(Shown("TaoruPopup"));
+        Assert.False(Shown("TibesunaTaoruGetPopup"));
+        Tap("CommonPopupClose");
+        Assert.False(Shown("TaoruPopup"));
+    }
+
     [Theory]
     [InlineData(true, true, true, "toyotagiinWinAnimation")]
     [InlineData(true, false, true, "OtyaOnlyLoseAnimation")]
