@@ -244,6 +244,7 @@ public class SakagutiSceneManager : SingletonMonoBehaviour<SakagutiSceneManager>
         // tap activates the win panel again.
         if (_comboTapCount > 10)
         {
+            _startAnimationFinish = false;
             _clearFlag = true;
             _winPanel.SetActive(true);
         }

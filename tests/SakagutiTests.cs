@@ -77,7 +77,7 @@ public class SakagutiTests : GameTest
     }
 
     [Fact]
-    public void MashingTheReadySignElevenTimesShowsTheWinPanelAndTheResultTapWins()
+    public void MashingTheReadySignElevenTimesShowsTheWinPanelAndTheResultTapWinsForGood()
     {
         FightToFinisher();
         for (int i = 0; i < 10; i++) Tap("SkillOK");
@@ -88,6 +88,9 @@ public class SakagutiTests : GameTest
         Wait(0.6f);
         Assert.True(Shown("Result"));
         Assert.Equal(1, Pref("sakaguti_clear"));
+        Wait(45);
+        Assert.False(Shown("LosePanel"));
+        Assert.True(Shown("TweetButton"));
     }
 
     [Theory]
