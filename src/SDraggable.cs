@@ -13,7 +13,6 @@ public class SDraggable : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 
 	public void OnBeginDrag(PointerEventData pointerEventData)
 	{
-		isDropComplete = false;
 		_worldPosition = gameObject.transform.position;
 	}
 

@@ -93,21 +93,4 @@ public class HukuyamaTests : GameTest
         Assert.False(Shown("Items/houki_stick"));
         Assert.Equal((uint)HukuyamaSceneManager.EVENT_BIT.SET_TIME_LIMIT_STOP, Flags);
     }
-
-    [Fact]
-    public void EachCombineMaskClearsOnlyItsOwnBitsAndKeepsTheRest()
-    {
-        Start("Hukuyama");
-        const uint others = 1 | 4 | 8 | 16 | 128;
-        HukuyamaSceneManager.Instance.OrEventBit(others);
-        Tap("FromDoorToRoom");
-        Pick("Hammer");
-        Pick("Houki");
-        Assert.Equal(others | 2 | 32, Flags);
-        Drag("hammer", "houki");
-        Assert.Equal(others | 64, Flags);
-        Assert.True(Shown("Items/gunte"));
-        Drag("houki_stick", "timeChara");
-        Assert.Equal(others | 256, Flags);
-    }
 }

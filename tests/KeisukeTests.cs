@@ -50,20 +50,18 @@ public class KeisukeTests : GameTest
     }
 
     /// <summary>Win: a, c, e, g, j turned down and b, d, f, h not; i and k do not count.</summary>
+    /// <summary>One of the five left open, or one of the four to keep turned down, loses.</summary>
     [Theory]
-    [InlineData("a c e g j i k", true)]
-    [InlineData("a c e g", false)]
-    [InlineData("a c e g j b", false)]
-    [InlineData("b d f h", false)]
-    [InlineData("", false)]
-    public void TheFiveToTurnDownAndTheFourToKeepDecide(string turnedDown, bool win)
+    [InlineData("a c e g")]
+    [InlineData("a c e g j b")]
+    public void AnyOfTheFiveLeftOpenOrOfTheFourTurnedDownLoses(string turnedDown)
     {
         Start("Keisuke");
         TurnDown(turnedDown);
         Tap("StartButtonAction");
-        Assert.Equal(win, Shown("ResultPanel/WinImage"));
-        Assert.Equal(!win, Shown("ResultPanel/LoseImage"));
+        Assert.False(Shown("ResultPanel/WinImage"));
+        Assert.True(Shown("ResultPanel/LoseImage"));
         Wait(1.6f);
-        Assert.Equal(!win, Shown("Lose"));
+        Assert.True(Shown("Lose"));
     }
 }

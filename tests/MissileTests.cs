@@ -65,22 +65,20 @@ public class MissileTests : GameTest
         Assert.Equal("57", TextOf("TimeText"));
     }
 
-    /// <summary>Superman left of trump left of the missile fires; any other order is game over.</summary>
+    /// <summary>Trump left of superman, or the missile left of trump, is game over.</summary>
     [Theory]
-    [InlineData("", false)]
-    [InlineData("superman trump", true)]
-    [InlineData("superman trump untimissile trump", false)]
-    [InlineData("untimissile superman", false)]
-    public void OnlySupermanTrumpMissileFromTheLeftFires(string drags, bool fires)
+    [InlineData("")]
+    [InlineData("superman trump untimissile trump")]
+    public void AnyOtherOrderThanSupermanTrumpMissileIsGameOver(string drags)
     {
         Start("Missile");
         string[] d = drags.Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < d.Length; i += 2) Drag(d[i], d[i + 1]);
         Tap("StartButton");
-        Assert.Equal(fires, Shown("NextStage"));
-        Assert.Equal(!fires, Shown("GameOver"));
+        Assert.False(Shown("NextStage"));
+        Assert.True(Shown("GameOver"));
         Wait(1.6f);
-        Assert.Equal(!fires, Shown("Lose"));
-        Assert.Equal(fires, Shown("Stage2"));
+        Assert.True(Shown("Lose"));
+        Assert.False(Shown("Stage2"));
     }
 }

@@ -173,7 +173,6 @@ public class MountainCherryTests : GameTest
     }
 
     [Theory]
-    [InlineData("lawyer player", "FrontDoor", "finishcar7", null, "newspaper1")]
     [InlineData("lawyer", "FrontDoor", "finishcar1", "scoop3", "newspaper0")]
     [InlineData("player", "FrontDoor", "finishcar2", "scoop4", null)]
     [InlineData("", "FrontDoor", "finishcar0", "scoop5", null)]

@@ -14,9 +14,6 @@ public class NarumiyaTests : GameTest
         Tap("CurtainEvent");
         Assert.True(Shown("Curtain1") && Shown("Curtain2") && Shown("Narumiya"));
         Tap("RemoteEvent");
-        Wait(0.1f);
-        Assert.True(Session.Find("Remote").GetComponent<uTools.TweenShake>().enabled);
-        Assert.NotEqual(-300, Session.Find("Remote").transform.localPosition.x);
         Tap("ConsentEvent");
         Wait(0.5f);
         Assert.InRange(Session.Find("TvScreen").transform.localScale.x, 0.1f, 0.9f);

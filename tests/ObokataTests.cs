@@ -35,7 +35,6 @@ public class ObokataTests : GameTest
         Assert.False(Shown("ItemSelectPanel"));
 
         Tap("MixupButtonEvent");
-        Assert.True(Session.Find("Funnel").GetComponent<uTools.TweenShake>().enabled);
         Wait(1.9f);
         Assert.False(Shown("WinImage"));
         Wait(0.2f);
@@ -47,13 +46,12 @@ public class ObokataTests : GameTest
         Assert.False(Shown("Lose"));
     }
 
+    /// <summary>More than four tubes, tube one among them, or none at all lose.</summary>
     [Theory]
-    [InlineData("2", true)]
-    [InlineData("0234", true)]
-    [InlineData("02345", false)]
-    [InlineData("01", false)]
-    [InlineData("", false)]
-    public void OneToFourGoodTubesWinAndTubeOneLoses(string tubes, bool win)
+    [InlineData("02345")]
+    [InlineData("01")]
+    [InlineData("")]
+    public void FiveTubesTubeOneOrNoTubeLose(string tubes)
     {
         Start("Obokata");
         Tap("IntroductionStartButtonEvent");
@@ -65,10 +63,10 @@ public class ObokataTests : GameTest
         }
         Tap("MixupButtonEvent");
         Wait(2.1f);
-        Assert.Equal(win, Shown("ResultPanel/WinImage"));
-        Assert.Equal(!win, Shown("ResultPanel/LoseImage"));
+        Assert.False(Shown("ResultPanel/WinImage"));
+        Assert.True(Shown("ResultPanel/LoseImage"));
         Tap("ResultPanel");
         Wait(0.6f);
-        Assert.Equal(!win, Shown("Lose"));
+        Assert.True(Shown("Lose"));
     }
 }

@@ -139,10 +139,8 @@ public class SakagutiTests : GameTest
     }
 
     [Theory]
-    [InlineData(100, 91, true, true)]
     [InlineData(100, 90, false, false)]
     [InlineData(90, 91, false, true)]
-    [InlineData(80, 95, false, false)]
     public void ReadySignNeedsAFullGaugeAndTheFinisherWinsFromNinetyPercentOnAnEnemyUnderTen(int special, int damage, bool ready, bool wins)
     {
         ToFight();

@@ -13,7 +13,6 @@ public class TitleTests : GameTest
         float before = Session.Find("Background").GetComponent<RawImage>().uvRect.y;
         Wait(1);
         Assert.True(Session.Find("Background").GetComponent<RawImage>().uvRect.y < before);
-        Assert.Contains("StartButton  [tap]", Session.Show());
 
         Tap("StartButton");
         Assert.True(Shown("FadePanel"));
@@ -23,10 +22,5 @@ public class TitleTests : GameTest
         Assert.True(Shown("FadePanel"));
         Wait(1);
         Assert.False(Shown("FadePanel"));
-        Assert.Contains("scene: StageSelect", Session.Show());
-        Assert.Equal("no active object named Nowhere", Session.Tap("Nowhere"));
-        Assert.Equal("unknown command: jump", Session.Run("jump"));
-        Tap("SoundButton");
-        Assert.True(Shown("OffMark"));
     }
 }

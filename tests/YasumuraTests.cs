@@ -49,7 +49,7 @@ public class YasumuraTests : GameTest
         Tap("YasumuraButton");
         Wait(1);
         Assert.Equal("迫りくる記者から脱出せよ！", TextOf("StageTitle"));
-        Assert.True(Output.IndexOf("BGM: BOTIBOTI") < Output.IndexOf("BGM: DOTABATA"));
+        Assert.InRange(Output.IndexOf("BGM: BOTIBOTI"), 0, Output.IndexOf("BGM: DOTABATA"));
         Assert.True(Shown("Opening"));
         Tap("FinishTapSpeedInstantly");
         Wait(0.1f);

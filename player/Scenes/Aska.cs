@@ -4,12 +4,8 @@ namespace Player
 {
     public static partial class Scenes
     {
-        /// <summary>Only the frame and the manager: the header's hints are all this stage's code uses.</summary>
+        /// <summary>Only the frame: the header's hints are all this stage's code uses.</summary>
         [Scene("ASKA")]
-        static void Aska()
-        {
-            StageFrame();
-            Obj("ASKAGameManager").Add<ASKAGameManager>();
-        }
+        static void Aska() => StageFrame();
     }
 }

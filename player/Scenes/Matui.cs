@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using static Player.Build;
 
@@ -12,7 +11,6 @@ namespace Player
         static void EventHandlerScene()
         {
             GameObject canvas = Canvas();
-            Label(canvas, "SceneName", SceneManager.GetActiveScene().name, 0, 600);
             GameObject ads = Obj("Ads");
             ads.Add<AdmobInterstitial>();
             ads.Add<AdmobRewardVideo>();

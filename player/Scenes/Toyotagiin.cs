@@ -117,8 +117,8 @@ namespace Player
             m.Set("_finishManager", finish);
 
             GameObject tutorial = Panel(stage, "Tutorial", false);
-            GameObject page = Label(tutorial, "TutorialText", "議員を眠らせる準備をしよう").gameObject;
-            Button(tutorial, "PanelClose", 0, -300, tutorial.Add<ToyotagiinTutorial>().Set("_panelList", new[] { page }), "PanelClose");
+            Label(tutorial, "TutorialText", "議員を眠らせる準備をしよう");
+            Button(tutorial, "PanelClose", 0, -300, tutorial.Add<ToyotagiinTutorial>(), "PanelClose");
             m.Set("_tutorial", tutorial);
 
             GameObject opening = Obj("Opening", stage);

@@ -14,16 +14,9 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
-    public class Reward : EventArgs
-    {
-        public string Type { get; set; }
-        public double Amount { get; set; }
-    }
+    public class Reward : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
@@ -34,12 +27,12 @@ namespace GoogleMobileAds.Api
 
         public event EventHandler<EventArgs> OnAdLoaded;
         // A load always succeeds here, so OnAdFailedToLoad and OnAdLeavingApplication are never raised.
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad { add { } remove { } }
         public event EventHandler<EventArgs> OnAdOpening;
         public event EventHandler<EventArgs> OnAdStarted;
         public event EventHandler<Reward> OnAdRewarded;
         public event EventHandler<EventArgs> OnAdClosed;
-        public event EventHandler<EventArgs> OnAdLeavingApplication;
+        public event EventHandler<EventArgs> OnAdLeavingApplication { add { } remove { } }
 
         public void LoadAd(AdRequest request, string adUnitId)
         {
@@ -56,7 +49,7 @@ namespace GoogleMobileAds.Api
             Debug.Log("[ad] rewarded video plays to the end");
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdStarted?.Invoke(this, EventArgs.Empty);
-            OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
+            OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
@@ -64,16 +57,11 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         bool loaded;
-        public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId) { }
 
-        public void LoadAd(AdRequest request)
-        {
-            loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
-        }
+        public void LoadAd(AdRequest request) => loaded = true;
 
         public bool IsLoaded() => loaded;
 

@@ -107,9 +107,6 @@ namespace UnityEngine
             }
             return default;
         }
-
-        /// <summary>Calls the named method on every component that has it, private ones too.</summary>
-        public void SendMessage(string methodName, object value = null) => Engine.Send(this, methodName, value == null ? null : new[] { value }, true);
     }
 
     public class Component : Object

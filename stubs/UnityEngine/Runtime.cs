@@ -94,7 +94,7 @@ namespace UnityEngine
     public static class Resources
     {
         /// <summary>Folder of placeholder art; Load(path) finds path + ".png" under it.</summary>
-        public static string Folder { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static string Folder { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path) =>
             File.Exists(Path.Combine(Folder, path + ".png")) ? new Texture2D(1, 1) { name = path.Split('/').Last() } : null;
