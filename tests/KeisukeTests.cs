@@ -49,7 +49,6 @@ public class KeisukeTests : GameTest
         Assert.True(Shown("TweetButton"));
     }
 
-    /// <summary>Win: a, c, e, g, j turned down and b, d, f, h not; i and k do not count.</summary>
     /// <summary>One of the five left open, or one of the four to keep turned down, loses.</summary>
     [Theory]
     [InlineData("a c e g")]

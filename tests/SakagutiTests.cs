@@ -139,15 +139,15 @@ public class SakagutiTests : GameTest
     }
 
     [Theory]
-    [InlineData(100, 90, false, false)]
-    [InlineData(90, 91, false, true)]
-    public void ReadySignNeedsAFullGaugeAndTheFinisherWinsFromNinetyPercentOnAnEnemyUnderTen(int special, int damage, bool ready, bool wins)
+    [InlineData(100, 90, false)]
+    [InlineData(90, 91, true)]
+    public void ReadySignNeedsAFullGaugeAndTheFinisherWinsFromNinetyPercentOnAnEnemyUnderTen(int special, int damage, bool wins)
     {
         ToFight();
         Fighter.ChangeSpecial(special);
         Enemy.Damage(damage);
         Wait(0.1f);
-        Assert.Equal(ready, Shown("SkillOK"));
+        Assert.False(Shown("SkillOK"));
         Tap("FinishAttackButton");
         Assert.Equal(wins, Shown("WinPanel"));
         Assert.Equal(!wins, Shown("LosePanel"));
