@@ -21,8 +21,7 @@ bool paused, initialized;
     }
 
     public void Update() {
-// The first frame after a pause is treated as the resume, because OnApplicationPause sets paused
-// no matter whether the app is pausing or resuming.
+// The first frame after a pause is the resume.
 if (paused) {
   Debug.Log("AndroidResume.");
   paused = false;
@@ -35,8 +34,9 @@ if (paused) {
      else _prepareOK = false;
     }
     
-    public void OnApplicationPause()
+    public void OnApplicationPause(bool pauseStatus)
     {
+      if (!pauseStatus) return;
         Debug.Log("AndroidPause.");
       paused = true;
       // The plugin's pause and resume calls are made only after Init has run, because this can

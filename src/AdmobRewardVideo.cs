@@ -34,8 +34,11 @@ public class AdmobRewardVideo : MonoBehaviour {
 
     // Start is called before the first frame update
     void Start() {
-        // Only the Android id is ever used here, so iOSRewardId never reaches a load request.
+#if UNITY_IOS
+        adUnitId = iOSRewardId;
+#else
         adUnitId = androidRewardId;
+#endif
         InitializeRewardVideo();
     }
 

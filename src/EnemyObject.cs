@@ -65,6 +65,7 @@ public class EnemyObject : MonoBehaviour {
 	/// </summary>
 	public void CollisionDeath()
     {
+        _death = true;
         gameObject.GetComponent<uTools.TweenPosition>().from = transform.localPosition;
         gameObject.GetComponent<uTools.TweenPosition>().to = new Vector3(1000, 1000, 0);
 		gameObject.GetComponent<uTools.TweenPosition>().duration = 1.0f;

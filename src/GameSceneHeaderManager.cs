@@ -55,7 +55,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 	public void CloseSleepPanel()
 	{
 		_sleepModePanel.SetActive(false);
-		AdmobRectBanner.Instance.SetShow(false);
+		AdmobRectBanner.Instance.SetShow(_stageFinish);
 		Time.timeScale = 1.0f;
 		// Null means nothing runs after the interstitial closes; play has already resumed above.
 		AdmobInterstitial.Instance().ShowInterstitialWithFinishedCallback(null);

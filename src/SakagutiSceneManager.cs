@@ -307,6 +307,7 @@ public class SakagutiSceneManager : SingletonMonoBehaviour<SakagutiSceneManager>
             //プレイヤーの体力がなくなりゲームオーバー
             if (_playerActionControl.GetComponent<CharaGrapllingControlBase>().GetCharaHPRate() <= 0f)
             {
+                _startAnimationFinish = false;
                 _losePanel.SetActive(true);
                 SoundManager.Instance.PlaySE((int)SoundManager.SE_ID.KNOCK_DOWN);
             }

@@ -31,9 +31,8 @@ public class SlideCollisionPanel:MonoBehaviour
     {
         if (_destroyOrder)
         {
-            // The negative step makes RotateTowards turn the panel away from the 90° target, so it
-            // keeps spinning at 25° per frame, tied to frame rate, until it is destroyed.
-            this.gameObject.transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.Euler(0,0, 90), -25f);
+            // The panel keeps spinning at 25° per frame, tied to frame rate, until it is destroyed.
+            this.gameObject.transform.Rotate(0, 0, -25f);
         }
         else
         {

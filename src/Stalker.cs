@@ -39,9 +39,7 @@ public class Stalker : MonoBehaviour
                 {
                     transform.Rotate(0.0f, Time.deltaTime * 90.0f, 0.0f);
 
-                    // rotation.y is a quaternion component between -1 and 1, so a test against 90
-                    // degrees is not a plain angle check.
-                    if (transform.rotation.y >= 90.0f)
+                    if (Mathf.DeltaAngle(0.0f, transform.rotation.eulerAngles.y) >= 90.0f)
                     {
                         isLeft = false;
                     }
@@ -50,7 +48,7 @@ public class Stalker : MonoBehaviour
                 {
                     transform.Rotate(0.0f, -Time.deltaTime * 90.0f, 0.0f);
 
-                    if (transform.rotation.y <= -90.0f)
+                    if (Mathf.DeltaAngle(0.0f, transform.rotation.eulerAngles.y) <= -90.0f)
                     {
                         isLeft = true;
                     }

@@ -76,6 +76,7 @@ public class StalkerGameManager : MonoBehaviour
     // ユーザーが道路を横断するとき(クロスボタン使用時)
     public void RoadCrossEvent()
     {
+        crossButton.GetComponent<Button>().interactable = false;
         // 女性の人型Yを上にあげてからYOUWINを表示
         Vector3 transformVector = girlPerson.transform.position;
         // World Y 270 places the girl across the road; win follows one second later.

@@ -203,7 +203,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     }
     public void PauseBGM()
     {
-        _audioPlayerBGM.Play();
+        _audioPlayerBGM.Pause();
     }
     public void StopBGM()
     {

@@ -5,6 +5,7 @@ public class ToyotagiinDragControlManager : MonoBehaviour,IDragHandler ,IEndDrag
 
 	private Vector3 _worldPosition;
 	int _collisionCount;
+	GameObject _collisionYogore;
 	public bool _isTaoru;
 
 	public void OnBeginDrag (PointerEventData pointerEventData) {
@@ -26,9 +27,12 @@ public class ToyotagiinDragControlManager : MonoBehaviour,IDragHandler ,IEndDrag
 	private void OnTriggerEnter2D(Collider2D other) {
 		Debug.Log (gameObject.name);
 		if (_isTaoru && other.gameObject.name == "yogore") {
+			if (other.gameObject != _collisionYogore) {
+				_collisionYogore = other.gameObject;
+				_collisionCount = 0;
+			}
 			_collisionCount++;
-			// Only a towel touching dirt counts; the count is never reset, so each later contact
-			// also fires.
+			// Only a towel touching dirt counts, and the count starts again on another dirt.
 			if (_collisionCount >= 2) {//２回あたったら消えたい
 				SingletonMonoBehaviour<ToyotagiinGameManager>.Instance.SleepMusicGetAction ();
 				other.gameObject.SetActive (false);

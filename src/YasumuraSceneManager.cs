@@ -220,6 +220,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
                 obj.SetActive(false);
             }
             _selectObjectList.Clear();
+            PlayerSelectStateCheck();
         }
 
         // The enemies moved, so the draw order must follow their new y.

@@ -109,7 +109,9 @@ public class SakagutiTests : GameTest
         Assert.True(Shown("LosePanel"));
         Assert.Equal(how == "knockout", Gauge("PlayerHp") == 0);
         Assert.Equal(how == "timeout", TextOf("TimeLimitText") == "0");
+        string time = TextOf("TimeLimitText");
         Wait(2.1f);
+        Assert.Equal(time, TextOf("TimeLimitText"));
         Assert.Equal(0, Time.timeScale);
         Wait(0.6f);
         Assert.True(Shown("Lose"));

@@ -30,8 +30,11 @@ public class StalkerTests : GameTest
         Wait(1);
         Assert.Equal(stopped, Stalker.position.x);
         Assert.NotEqual(Quaternion.identity, Stalker.rotation);
-
-        Wait(4);
+        for (int i = 0; i < 8; i++)
+        {
+            Wait(0.5f);
+            Assert.InRange(Mathf.DeltaAngle(0, Stalker.rotation.eulerAngles.y), -95f, 95f);
+        }
         Assert.False(Shown("RoadCrossEvent"));
         Wait(1.5f);
         Tap("RoadCrossEvent");

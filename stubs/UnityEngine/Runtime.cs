@@ -128,5 +128,6 @@ namespace UnityEngine
         }
 
         public void Stop() => isPlaying = false;
+        public void Pause() => isPlaying = false;
     }
 }
