@@ -18,7 +18,7 @@ public class EnemyGrapllingControl : CharaGrapllingControlBase {
 
         SingletonMonoBehaviour<SakagutiSceneManager>.Instance.Attack(this.gameObject);
         this.gameObject.GetComponent<Animator>().Play("attack");
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE (10);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE ((int)SoundManager.SE_ID.PUNCH);
 	}
 
     public void Guard()

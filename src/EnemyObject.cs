@@ -75,8 +75,8 @@ public class EnemyObject : MonoBehaviour {
         gameObject.GetComponent<uTools.TweenRotation>().to = new Vector3(0, 0, 360);
         gameObject.GetComponent<uTools.TweenRotation>().duration = 0.01f;
         gameObject.GetComponent<uTools.TweenRotation>().Play(true);
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(8);
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2(2);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.TIBETTO_SUNATORI);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2((int)SoundManager.SE_ID.KICK);
 		gameObject.GetComponent<BoxCollider2D>().enabled = false;
         Destroy(gameObject, 2f);
 	}

@@ -31,7 +31,7 @@ public class EnemyTapFoxObject : MonoBehaviour {
         gameObject.GetComponent<uTools.TweenRotation>().duration = 0.01f;
         gameObject.GetComponent<uTools.TweenRotation>().Play(true);
         transform.SetAsLastSibling();
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(8);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.TIBETTO_SUNATORI);
 		gameObject.GetComponent<BoxCollider2D>().enabled = false;
         Destroy(gameObject, 3f);
 	}

@@ -113,7 +113,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 	{
 		_menuButton.transform.GetChild(0).gameObject.SetActive(true);
 		_menuPanel.SetActive(true);
-		SoundManager.Instance.PlaySE (15);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE_ID.ENTER);
 		// After the stage ends the rect banner is on the result screen; it is hidden while the
 		// menu is open and shown again on close.
 		if(_stageFinish){AdmobRectBanner.Instance.SetShow(false);}
@@ -125,7 +125,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 	{
 		_menuButton.transform.GetChild(0).gameObject.SetActive(false);
 		_menuPanel.SetActive(false);
-		SoundManager.Instance.PlaySE (15);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE_ID.ENTER);
 		if(_stageFinish){AdmobRectBanner.Instance.SetShow(true);}
 		Time.timeScale = 1.0f;
 	}
@@ -208,7 +208,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 		_menuButton.transform.GetChild(0).gameObject.SetActive(false);
 		if(_stageFinish){AdmobRectBanner.Instance.SetShow(true);}
 		Time.timeScale = 1.0f;
-		SoundManager.Instance.PlaySE (15);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE_ID.ENTER);
 		_hintConfirmPanel.SetActive(false);
 		_hintSelectPanel.SetActive(false);
 		_hintOKCancel.SetActive(false);
@@ -223,7 +223,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 		SoundManager.Instance.SetSoundOnOff(false);
 		// The callback may run later, after this method has already closed the panels below.
 		GetComponent<AdStirVideoHelper>().ShowVideoWithCallback(VideoRewardHintCallBack);
-		SoundManager.Instance.PlaySE (15);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE_ID.ENTER);
 		_menuButton.transform.GetChild(0).gameObject.SetActive(false);
 		_hintConfirmPanel.SetActive(false);
 		_hintSelectPanel.SetActive(false);
@@ -271,7 +271,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 		Time.timeScale = 1.0f;
 		_hintPanel.SetActive(false);
 		if(_stageFinish){AdmobRectBanner.Instance.SetShow(true);}
-		SoundManager.Instance.PlaySE (15);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE_ID.ENTER);
 		_hintConfirmPanel.SetActive(false);
 		_hintSelectPanel.SetActive(false);
 		_hintOKCancel.SetActive(false);
@@ -282,7 +282,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 	{
 		// The scene is reloaded with timeScale back at 1 so the new scene does not start frozen.
 		Time.timeScale = 1.0f;
-		SoundManager.Instance.PlaySE (15);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE_ID.ENTER);
 		AdmobRectBanner.Instance.SetShow(false);
 		SceneTransitionManager.Instance.SceneMove(SceneManager.GetActiveScene().name);
 	}
@@ -291,7 +291,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 	public void StageSelectButton()
 	{
 		Time.timeScale = 1.0f;
-		SoundManager.Instance.PlaySE (15);
+		SoundManager.Instance.PlaySE ((int)SoundManager.SE_ID.ENTER);
 		AdmobRectBanner.Instance.SetShow(false);
 		SceneTransitionManager.Instance.SceneMove(SceneConstants.STAGE_SELECT_SCENE_NAME);
 	}

@@ -179,22 +179,22 @@ public class InstaInoueSceneManager : SingletonMonoBehaviour<InstaInoueSceneMana
 
     public void ClearAnimationStart()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(13);
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2(18);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.VICTORY);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2((int)SoundManager.SE_ID.VICTORY_2);
 		_clearObject.SetActive(true);
     }
 
 	// Use this for initialization
 	void Start () {
         
-        SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(4);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.HANNINNHA);
         
         SingletonMonoBehaviour<GameSceneHeaderManager>.Instance.SetStageTitle("無事に家に辿り着け！");
 
         // Blocks Update gameplay until the description and tutorial are dismissed.
         _finish = true;
 
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(3);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.KEY_BOARD);
 
         if(_sceneVersion == 1)
         {
@@ -254,7 +254,7 @@ public class InstaInoueSceneManager : SingletonMonoBehaviour<InstaInoueSceneMana
 			// Checked before activation, so the fox BGM starts only once and not on every frame
 			// below 200.
 			if(_foxGroup.activeSelf==false)
-				SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(6);
+				SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.BATTLE_VOICE);
 			_foxGroup.SetActive(true);
 		}
 

@@ -9,7 +9,7 @@ public class MatuiDamagedAnimation : MonoBehaviour {
     public void MatuiDamaged() {
         // Runs from an animation event, so the method name must match the name set in the
         // animation clip.
-        SoundManager.Instance.PlaySE( 2 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.KICK );
         MatuiSceneManager.Instance.MatuiDamaged();
     }
 

@@ -7,8 +7,8 @@ public class MatuiSceneHokoriChara : MonoBehaviour {
     private int _tapCount = 4;
 
     /// <summary>
-    /// Each dust creature needs four taps. Taps 1 to 3 play the hurt animation and sound 0. The
-    /// fourth tap plays sound 1 and removes the creature.
+    /// Each dust creature needs four taps. Taps 1 to 3 play the hurt animation and HOKORI. The
+    /// fourth tap plays HOKORI2 and removes the creature.
     /// </summary>
     public void TapReaction() {
         // シーンが始まっていなかったら終了
@@ -23,14 +23,14 @@ public class MatuiSceneHokoriChara : MonoBehaviour {
 
         // カウントが0になったら削除
         if ( _tapCount <= 0 ) {
-            SoundManager.Instance.PlaySE( 1 );
+            SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.HOKORI2 );
             // The manager counts the kill and destroys this object, so nothing on this component
             // should run after this call.
             MatuiSceneManager.Instance.HokoriCharaDelete( this.gameObject );
         }
         // カウントが1以上なら被ダメアニメーションを再生
         else {
-            SoundManager.Instance.PlaySE( 0 );
+            SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.HOKORI );
             this.GetComponent<Animator>().Play( "matuihokori" );
         }
     }

@@ -86,7 +86,7 @@ public class MatuiSceneManager : SingletonMonoBehaviour<MatuiSceneManager> {
         GameSceneHeaderManager.Instance.SetStageTitle( "不倫の証拠を探しだせ！" );
 
         //BGM
-        SoundManager.Instance.PlayBGM( 5 );
+        SoundManager.Instance.PlayBGM( (int)SoundManager.SOUND_ID.HONWAKAPAPPA );
 
         // The static flag lasts for the rest of the session. Only the first visit plays the
         // opening. Later visits skip both the opening and the description and start play at once.
@@ -130,9 +130,9 @@ public class MatuiSceneManager : SingletonMonoBehaviour<MatuiSceneManager> {
     /// クリア時に再生されるメソッド
     /// </summary>
     public void Clear() {
-        // Sound 13 and sound 18 play together, each on its own channel.
-        SoundManager.Instance.PlaySE( 13 );
-        SoundManager.Instance.PlaySE2( 18 );
+        // VICTORY and VICTORY_2 play together, each on its own channel.
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.VICTORY );
+        SoundManager.Instance.PlaySE2( (int)SoundManager.SE_ID.VICTORY_2 );
         _startGameMain = false;
         _clearAnimationObject.SetActive( true );
         // The dust container is moved under the clear animation. Sibling index 1 keeps it above
@@ -151,7 +151,7 @@ public class MatuiSceneManager : SingletonMonoBehaviour<MatuiSceneManager> {
     // ゲーム進行上呼び出されるメソッド
     // ドラッグを発見した
     public void DiscoverDrag() {
-        SoundManager.Instance.PlaySE( 15 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.ENTER );
         //シーン上の文章表示
         _dragDiscoverPanel.SetActive( true );
     }
@@ -161,7 +161,7 @@ public class MatuiSceneManager : SingletonMonoBehaviour<MatuiSceneManager> {
         // ゲーム中、女性を発見した時
         if ( _startGameMain ) {
             // Only counts during play. A tap after time runs out, or a second tap, does nothing.
-            SoundManager.Instance.PlaySE( 7 );
+            SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.SELECT );
             //ゲームのフラグを止める
             _startGameMain = false;
             //女性を左右に揺らさない
@@ -219,7 +219,7 @@ public class MatuiSceneManager : SingletonMonoBehaviour<MatuiSceneManager> {
 
     // ゴミ箱をタップした時の動作
     public void DustBoxButton() {
-        SoundManager.Instance.PlaySE( 15 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.ENTER );
         _dustbox.GetComponent<Button>().enabled = false;
         // Moves the bin 100 units right in local space to show what was under it. The button is
         // switched off so this happens only once.
@@ -231,7 +231,7 @@ public class MatuiSceneManager : SingletonMonoBehaviour<MatuiSceneManager> {
         // Sets timeScale to 0, which pauses Update timing and the game timer.
         // KusuriDiscoverCallBack must set it back to 1, or the game stays frozen.
         Time.timeScale = 0;
-        SoundManager.Instance.PlaySE( 15 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.ENTER );
         _matuiMessage.SetActive( true );
         // This flag is one of the two conditions for showing the woman.
         _dragDiscovered = true;
@@ -252,7 +252,7 @@ public class MatuiSceneManager : SingletonMonoBehaviour<MatuiSceneManager> {
             return;
         }
 
-        SoundManager.Instance.PlaySE( 8 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.TIBETTO_SUNATORI );
         // The button is switched off so the trap fires only once.
         _foxImage.GetComponent<Button>().enabled = false;
         _fox.GetComponent<Animator>().Play( "foxattacktrap" );

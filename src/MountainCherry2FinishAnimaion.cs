@@ -18,11 +18,11 @@ public class MountainCherry2FinishAnimaion : MonoBehaviour {
     }
 
     public void VictorySound() {
-        SoundManager.Instance.PlaySE( 13 );
-        // Sound 13 and sound 18 play on separate channels.
-        SoundManager.Instance.PlaySE2( 18 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.VICTORY );
+        // VICTORY and VICTORY_2 play on separate channels.
+        SoundManager.Instance.PlaySE2( (int)SoundManager.SE_ID.VICTORY_2 );
     }
     public void Shatter() {
-        SoundManager.Instance.PlaySE( 6 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.SHATTER );
     }
 }

@@ -170,7 +170,7 @@ public class MountainCherrySceneManager : SingletonMonoBehaviour<MountainCherryS
         GameSceneHeaderManager.Instance.SetStageTitle( SceneConstants.MOUNTAIN_CHERRY_TITLE );
 
         //BGM
-        SoundManager.Instance.PlayBGM( 3 );
+        SoundManager.Instance.PlayBGM( (int)SoundManager.SOUND_ID.DOTABATA );
 
         // The static flag means the opening plays only on the first visit in a session. Later
         // visits skip the opening and the tutorial.
@@ -207,7 +207,7 @@ public class MountainCherrySceneManager : SingletonMonoBehaviour<MountainCherryS
         // _select values: 1 is the front seat, 2 the back seat and 3 the trunk. A value of 0 means
         // nothing has been picked yet.
         _select = 1;
-        SoundManager.Instance.PlaySE( 17 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.OPEN_DOOR );
         SelectConfirmPopupOpen();
     }
 
@@ -215,7 +215,7 @@ public class MountainCherrySceneManager : SingletonMonoBehaviour<MountainCherryS
     public void BackDoor() {
         _carObject.GetComponent<RawImage>().texture = _carTextureList[2];
         _select = 2;
-        SoundManager.Instance.PlaySE( 17 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.OPEN_DOOR );
         SelectConfirmPopupOpen();
     }
 
@@ -227,14 +227,14 @@ public class MountainCherrySceneManager : SingletonMonoBehaviour<MountainCherryS
             // In the easy stage, the trunk is a normal choice that goes through the confirm popup.
             _carObject.GetComponent<RawImage>().texture = _carTextureList[3];
             _select = 3;
-            SoundManager.Instance.PlaySE( 17 );
+            SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.OPEN_DOOR );
             SelectConfirmPopupOpen();
         }
         //　煽り
         else {
             // In the advanced stage, tapping the trunk plays the trap animation straight away.
             // _select is not changed.
-            SoundManager.Instance.PlaySE( 8 );
+            SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.TIBETTO_SUNATORI );
             _carObject.GetComponent<RawImage>().texture = _carTextureList[3];
             _trapAnimationObject.GetComponent<Animator>().Play( "trapfox" );
         }
@@ -244,7 +244,7 @@ public class MountainCherrySceneManager : SingletonMonoBehaviour<MountainCherryS
     public void TrapFox() {
         // Called from the trap animation. It starts the tweens that knock over the player and the
         // lawyer.
-        SoundManager.Instance.PlaySE( 2 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.KICK );
         _playerObject.GetComponent<TweenPosition>().enabled = true;
         _playerObject.GetComponent<TweenRotation>().enabled = true;
         _lawyerObject.GetComponent<TweenPosition>().enabled = true;
@@ -252,7 +252,7 @@ public class MountainCherrySceneManager : SingletonMonoBehaviour<MountainCherryS
     }
 
     public void StartResultButton() {
-        SoundManager.Instance.PlaySE( 15 );
+        SoundManager.Instance.PlaySE( (int)SoundManager.SE_ID.ENTER );
         //初級者向け続行
         if ( _stageNo == 1 ) {
 

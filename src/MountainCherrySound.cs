@@ -9,8 +9,8 @@ public class MountainCherrySound : MonoBehaviour
 	public void VictorySound()
 	{
 		SingletonMonoBehaviour<MountainCherrySceneManager>.Instance.SetKamihubuki(true);
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(13);
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2(18);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.VICTORY);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2((int)SoundManager.SE_ID.VICTORY_2);
 	}
 
 	/// <summary>
@@ -18,6 +18,6 @@ public class MountainCherrySound : MonoBehaviour
 	/// </summary>
 	public void shutterSound()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(6);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SHATTER);
 	}
 }

@@ -32,7 +32,7 @@ public class PlayerGrapllingControl : CharaGrapllingControlBase {
 
 		SingletonMonoBehaviour<SakagutiSceneManager>.Instance.Attack(this.gameObject);
         this.gameObject.GetComponent<Animator>().Play("man_attack");
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE (2);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE ((int)SoundManager.SE_ID.KICK);
     }
 
     public void Guard()
@@ -50,7 +50,7 @@ public class PlayerGrapllingControl : CharaGrapllingControlBase {
         _actionTime = 3.0f;
         _actionID = ACTION_ID.SPECIAL;
 
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE (14);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE ((int)SoundManager.SE_ID.SPECIAL_SKILL);
     }
 
     // Update is called once per frame

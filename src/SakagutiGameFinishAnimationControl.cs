@@ -6,8 +6,8 @@ public class SakagutiGameFinishAnimationControl : MonoBehaviour {
     /// </summary>
     public void ClearAnimationFinish()
     {
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE (13);
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2 (18);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE ((int)SoundManager.SE_ID.VICTORY);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2 ((int)SoundManager.SE_ID.VICTORY_2);
         SingletonMonoBehaviour<StageFinishManager>.Instance.Init(true);
     }
 
@@ -21,6 +21,6 @@ public class SakagutiGameFinishAnimationControl : MonoBehaviour {
 	/// </summary>
 	public void KnockDownSound()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE (12);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE ((int)SoundManager.SE_ID.KNOCK_DOWN);
 	}
 }

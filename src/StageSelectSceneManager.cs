@@ -105,7 +105,7 @@ public class StageSelectSceneManager : MonoBehaviour
 
 		void Start()
     {
-		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(4);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.HANNINNHA);
 		// Syncs the off mark with the stored sound state so the button matches before the first
 		// press.
 		if (SingletonMonoBehaviour<SoundManager>.Instance.GetSoundOnOff())
@@ -279,7 +279,7 @@ public class StageSelectSceneManager : MonoBehaviour
 			_stageMoveCount = 0;
 		}
 		_contentsObject.transform.localPosition = new Vector3(-900 * _stageMoveCount, 0, 0);
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(11);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.PIKOPIKO);
 	}
     // 右矢印押したときの処理
     public void RightButton()
@@ -305,7 +305,7 @@ public class StageSelectSceneManager : MonoBehaviour
 				_stageMoveCount = 9;
 			}
 			_contentsObject.transform.localPosition = new Vector3(-900 * _stageMoveCount, 0, 0);
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(11);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.PIKOPIKO);
 		}
 		
 	}
@@ -322,7 +322,7 @@ public class StageSelectSceneManager : MonoBehaviour
 	public void MountainCherryButton()
 	{
 		_stageSelectNo = 0;
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 		MountainCherrySceneManager._stageNo = 1;
 		MountainCherrySceneManager._skipOpening = false;
 		SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.MOUNTAIN_CHERRY_SCENE_NAME);
@@ -333,7 +333,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		if (_stageAbleList[1] == 1)
 		{
 			_stageSelectNo = 1;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			InstaInoueSceneManager._sceneVersion = 1;
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.INSTA_INOUE_SCENE_NAME);
 		}
@@ -352,7 +352,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		{
 			_stageSelectNo = 2;
 			MatuiSceneManager._skipOpening = false;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.MATUI_SCENE_NAME);
 		}
 		else
@@ -369,7 +369,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		if (_stageAbleList[3] == 1)
 		{
 			_stageSelectNo = 3;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.YASUMURA_SCENE_NAME);
 		}
 		else
@@ -388,7 +388,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		if (_stageAbleList[4] == 1)
 		{
 			_stageSelectNo = 4;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.SAKAGUTI_SCENE_NAME);
 		}
 		else
@@ -407,7 +407,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		if (_stageAbleList[5] == 1)
 		{
 			_stageSelectNo = 5;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			MountainCherrySceneManager._stageNo = 2;
 			MountainCherrySceneManager._skipOpening = false;
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.MOUNTAIN_CHERRY_SCENE_NAME2);
@@ -427,7 +427,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		{
 			_stageSelectNo = 6;
 			ToyotagiinGameManager._OpeningSkip = false;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.TOYOTAGIIN_NAME);
 		}
 		else
@@ -444,7 +444,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		if (_stageAbleList[7] == 1)
 		{
 			_stageSelectNo = 7;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.AKIRA_SCENE_NAME);
 		}
 		else
@@ -461,7 +461,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		if (_stageAbleList[8] == 1)
 		{
 			_stageSelectNo = 8;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			InstaInoueSceneManager._sceneVersion = 2;
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.INSTA_INOUE_SCENE_NAME);
 		}
@@ -481,7 +481,7 @@ public class StageSelectSceneManager : MonoBehaviour
 		{
 			_stageSelectNo = 9;
 			ASKAGameManager._openingSkip = false;
-			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(7);
+			SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SELECT);
 			SingletonMonoBehaviour<SceneTransitionManager>.Instance.SceneMove(SceneConstants.ASKA_SCENE_NAME);
 		}
 		else
@@ -546,12 +546,12 @@ public class StageSelectSceneManager : MonoBehaviour
 	/// </summary>
 	public void RecommendOpen()
 	{
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(11);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.PIKOPIKO);
 		_recommendPanel.SetActive(true);
 	}
     public void RecommendClose()
     {
-		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(11);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.PIKOPIKO);
 		_recommendPanel.SetActive(false);
     }
 

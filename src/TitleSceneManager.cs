@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
-/// Title screen: plays BGM 2 and scrolls the background at 0.1 UV units per second.
+/// Title screen: plays BOTIBOTI and scrolls the background at 0.1 UV units per second.
 /// </summary>
 public class TitleSceneManager : SingletonMonoBehaviour<TitleSceneManager>
 {
@@ -14,7 +14,7 @@ public class TitleSceneManager : SingletonMonoBehaviour<TitleSceneManager>
 
     void Start()
     {
-		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(2);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.BOTIBOTI);
     }
 
 	public void MoveStageSelect()

@@ -174,7 +174,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
     }
     public void CommonPopupClose()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(15);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.ENTER);
         // Closing the popup for "chibettotaoru" turns every slot holding that texture into the
         // towel texture. Slots are matched by texture name, so the replacement texture must not be
         // named "chibettotaoru", or the swap would match again on the next close.
@@ -238,7 +238,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
     {
         SingletonMonoBehaviour<GameSceneHeaderManager>.Instance.SetStageTitle("パワハラ議員を眠らせろ！");
 
-		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(4);
+		SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.HANNINNHA);
         // _OpeningSkip is static, so it survives scene reloads. Only the first load in a session
         // plays the opening animation and tutorial, and every later load destroys them at once.
         if (_OpeningSkip)
@@ -248,7 +248,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
         } else
         {
             _OpeningSkip = true;
-            SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(3);
+            SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.KEY_BOARD);
         }
     }
 
@@ -290,7 +290,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
             anim.transform.position = _openDoorMessage.transform.position;
             anim.SetActive(true);
             Destroy(anim, 2.0f);
-            SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(17);
+            SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.OPEN_DOOR);
         }
         else
         {
@@ -301,7 +301,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
             anim.transform.position = _closeDoorMessage.transform.position;
             anim.SetActive(true);
             Destroy(anim, 2.0f);
-            SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(17);
+            SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.OPEN_DOOR);
         }
     }
 
@@ -597,7 +597,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
     //For Lullaby Music Selection
     public void MusicSelectButtonAction(int index)
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(15);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.ENTER);
         var tween = musicPanel.GetComponent<uTools.TweenScale>();
         tween.Play(false);
 
@@ -606,15 +606,15 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
         if (index == 1)
         {
             isLullabySelect = false;
-            SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(3);
+            SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.DOTABATA);
         } else if (index == 2)
         {
             isLullabySelect = false;
-            SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(4);
+            SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.HANNINNHA);
         } else if (index == 3)
         {
             isLullabySelect = true;
-            SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(2);
+            SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.BOTIBOTI);
         }
     }
 
@@ -696,7 +696,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
     //For Start Button
     public void StartButtonAction()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2(7);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2((int)SoundManager.SE_ID.SELECT);
         // A null holder3 counts as correct placement. Only the texture named "chibetto" makes
         // _nuigurumiPosition false.
         Texture texture = holder3.GetComponent<RawImage>().texture;

@@ -39,8 +39,8 @@ public class ToyotagiinSceneFinishAnimation : MonoBehaviour {
 
     public void FinishWin()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(13);
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2(18);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.VICTORY);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2((int)SoundManager.SE_ID.VICTORY_2);
         _finishCollsion.SetActive(true);
         // Destroy takes effect at the end of the frame, so the Init call below still runs.
         Destroy(gameObject);

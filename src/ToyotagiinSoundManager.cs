@@ -6,12 +6,12 @@ using UnityEngine;
 public class ToyotagiinSoundManager : MonoBehaviour {
     public void OpenDoorSound()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(17);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.OPEN_DOOR);
     }
 
     public void GameOverSound()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(4);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.GAME_OVER);
     }
 
     public void VictorySound()

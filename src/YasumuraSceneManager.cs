@@ -104,7 +104,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
         DownButton();
 
         SingletonMonoBehaviour<SoundManager>.Instance.StopSE();
-        SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(2);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.BOTIBOTI);
     }
 
     /// <summary>
@@ -267,7 +267,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
     }
 
 	public void UpButton () {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(15);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.ENTER);
         // First half: _playerChara2 serves up and down, and _playerChara serves left and right.
         // Only one is visible and the mask is set directly. LeftButton, RightButton and DownButton
         // follow the same pattern.
@@ -315,7 +315,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
     
     public void LeftButton()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(15);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.ENTER);
         if (_gameCount > 5)
         {
             _playerChara.SetActive(true);
@@ -357,7 +357,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
 
     public void RightButton()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(15);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.ENTER);
         if (_gameCount > 5)
         {
             _playerChara.SetActive(true);
@@ -400,7 +400,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
 
     public void DownButton()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(15);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.ENTER);
         if (_gameCount > 5)
         {
             _playerChara.SetActive(false);
@@ -506,8 +506,8 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
 
     private void Clear()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(13);
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2(18);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.VICTORY);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2((int)SoundManager.SE_ID.VICTORY_2);
         // Stops the countdown in Update. The win is reported only when ClearClose runs.
         _startAnimationFinish = false;
         _clearObject.SetActive(true);
@@ -530,7 +530,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
         // Stops the countdown in Update, so no further rounds are checked.
         _startAnimationFinish = false;
         _gameOverObject.SetActive(true);
-        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE(6);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlaySE((int)SoundManager.SE_ID.SHATTER);
         Invoke("GameOverClose", 1f);
     }
 

@@ -5,7 +5,7 @@ public class yasumuraOpeningAnimation : MonoBehaviour {
 
     public void BGMDotabata()
     {
-        SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM(3);
+        SingletonMonoBehaviour<SoundManager>.Instance.PlayBGM((int)SoundManager.SOUND_ID.DOTABATA);
     }
 
     public void FinishTapSpeedInstantly()
