@@ -108,7 +108,7 @@ if (paused) {
         // With nothing loaded the callback is stored but the video is not shown, and no load event
         // shows it later.
         if(loaded) {
-            AdstirVideoReward.Show(1);
+            AdstirVideoReward.Show(spot);
         }
     }
 }

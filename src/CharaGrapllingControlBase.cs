@@ -24,7 +24,7 @@ public class CharaGrapllingControlBase : MonoBehaviour
     protected float _actionTime;
     protected ACTION_ID _actionID;
 
-    public float GetCharaHPRate() { return (float)_hp / 100.0f; }
+    public float GetCharaHPRate() { return _hp / 100.0f; }
     /// <summary>
     /// Floors hp at 0; negative damage raises hp above 100 with no cap.
     /// </summary>
@@ -37,7 +37,7 @@ public class CharaGrapllingControlBase : MonoBehaviour
         }
     }
 
-    public float GetCharaSpecialRate() { return (float)_special / 100.0f; }
+    public float GetCharaSpecialRate() { return _special / 100.0f; }
     /// <summary>
     /// Clamps the special to 0-100, so 90 plus 30 gives 100.
     /// </summary>

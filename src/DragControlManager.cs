@@ -28,15 +28,15 @@ public class DragControlManager : MonoBehaviour, IDragHandler, IBeginDragHandler
         // events.
         if(this.name == "hammer" && other.gameObject.name == "houki")
         {
-            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.AndEventBit(0xfffffffd); // 部屋図鑑のいす状態を解除
-            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.AndEventBit(0xffffffdf); // 世界図鑑のハンマー状態を解除
-            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.OrEventBit(0x00000040); // 世界図鑑のハンマーの座り状態を有効
+            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.AndEventBit(~(uint)HukuyamaSceneManager.EVENT_BIT.GET_HAMMER); // 部屋図鑑のいす状態を解除
+            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.AndEventBit(~(uint)HukuyamaSceneManager.EVENT_BIT.GET_HOUKI); // 世界図鑑のハンマー状態を解除
+            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.OrEventBit((uint)HukuyamaSceneManager.EVENT_BIT.GET_HOUKI_STICK); // 世界図鑑のハンマーの座り状態を有効
         }
 
         if (this.name == "houki_stick" && other.gameObject.name == "timeChara")
         {
-            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.AndEventBit(0xffffffbf); // 世界図鑑のハンマーの座り状態を解除
-            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.OrEventBit(0x00000100); // 世界写の局時間キャラ状態を有効
+            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.AndEventBit(~(uint)HukuyamaSceneManager.EVENT_BIT.GET_HOUKI_STICK); // 世界図鑑のハンマーの座り状態を解除
+            SingletonMonoBehaviour<HukuyamaSceneManager>.Instance.OrEventBit((uint)HukuyamaSceneManager.EVENT_BIT.SET_TIME_LIMIT_STOP); // 世界写の局時間キャラ状態を有効
         }
     }
 }

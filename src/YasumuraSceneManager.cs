@@ -140,22 +140,22 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
                 case 0:
                     _enemyChara.transform.localPosition = new Vector3(-46f, 51f, 0f);
                     _enemyChara.transform.localScale = new Vector3(1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(1);
+                    _enemySelectPosition = 1;
                     break;
                 case 1:
                     _enemyChara.transform.localPosition = new Vector3(-14f, -230f, 0f);
                     _enemyChara.transform.localScale = new Vector3(1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(2);
+                    _enemySelectPosition = 2;
                     break;
                 case 2:
                     _enemyChara.transform.localPosition = new Vector3(-346f, -115f, 0f);
                     _enemyChara.transform.localScale = new Vector3(-1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(4);
+                    _enemySelectPosition = 4;
                     break;
                 case 3:
                     _enemyChara.transform.localPosition = new Vector3(346f, -115f, 0f);
                     _enemyChara.transform.localScale = new Vector3(1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(8);
+                    _enemySelectPosition = 8;
                     break;
             }
         }
@@ -174,7 +174,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
 
                     _enemyChara_3.transform.localPosition = new Vector3(346f, -115f, 0f);
                     _enemyChara_3.transform.localScale = new Vector3(1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(2+4+8);
+                    _enemySelectPosition = 2+4+8;
                     break;
                 case 1:
                     _enemyChara.transform.localPosition = new Vector3(-46f, 51f, 0f);
@@ -185,7 +185,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
 
                     _enemyChara_3.transform.localPosition = new Vector3(346f, -115f, 0f);
                     _enemyChara_3.transform.localScale = new Vector3(1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(1 + 4 + 8);
+                    _enemySelectPosition = 1 + 4 + 8;
                     break;
                 case 2:
                     _enemyChara.transform.localPosition = new Vector3(-46f, 51f, 0f);
@@ -196,7 +196,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
 
                     _enemyChara_3.transform.localPosition = new Vector3(346f, -115f, 0f);
                     _enemyChara_3.transform.localScale = new Vector3(1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(1 + 2 + 8);
+                    _enemySelectPosition = 1 + 2 + 8;
                     break;
                 case 3:
                     _enemyChara.transform.localPosition = new Vector3(-46f, 51f, 0f);
@@ -207,7 +207,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
 
                     _enemyChara_3.transform.localPosition = new Vector3(-346f, -115f, 0f);
                     _enemyChara_3.transform.localScale = new Vector3(-1f, 1f, 1f);
-                    _enemySelectPosition = (uint)(1 + 2 + 4);
+                    _enemySelectPosition = 1 + 2 + 4;
                     break;
             }
 
@@ -276,7 +276,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
             _playerChara.SetActive(false);
             _playerChara2.SetActive(true);
             _playerChara2.transform.localPosition = new Vector3(-80f, -4f, 0f);
-            _selectPosition = (uint)(1);
+            _selectPosition = 1;
         }
         else
         {
@@ -322,7 +322,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
             _playerChara2.SetActive(false);
             _playerChara.transform.localPosition = new Vector3(-132f, -56f, 0f);
             _playerChara.transform.localScale = new Vector3(-1f, 1f, 1f);
-            _selectPosition = (uint)(4);
+            _selectPosition = 4;
         }
         else
         {
@@ -364,7 +364,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
             _playerChara2.SetActive(false);
             _playerChara.transform.localPosition = new Vector3(132f, -56f, 0f);
             _playerChara.transform.localScale = new Vector3(1f, 1f, 1f);
-            _selectPosition = (uint)(8);
+            _selectPosition = 8;
         }
         else
         {
@@ -406,7 +406,7 @@ public class YasumuraSceneManager : SingletonMonoBehaviour<YasumuraSceneManager>
             _playerChara.SetActive(false);
             _playerChara2.SetActive(true);
             _playerChara2.transform.localPosition = new Vector3(-50f, -128f, 0f);
-            _selectPosition = (uint)(2);
+            _selectPosition = 2;
         }
         else
         {
