@@ -599,8 +599,7 @@ public class TwitterShare : MonoBehaviour {
         }
         string sharptag = " #週刊雑誌からの脱出 ";
         ShareText += sharptag;
-        string URL = " ";
-        URL = "https://play.google.com/store/apps/details?id=com.app.weeklyescape";
+        string URL = "https://play.google.com/store/apps/details?id=com.app.weeklyescape";
 
         SocialConnector.SocialConnector.Share(ShareText,URL,imagePath);
     }
