@@ -46,7 +46,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 	{
 		_sleepModePanel.SetActive(true);
 		AdmobRectBanner.Instance.SetShow(true);
-		// Freezes Update-driven play, but Update keeps running because the idle countdown uses
+		// Freezes Update-driven play. Update keeps running, but the idle countdown stops: it uses
 		// Time.deltaTime, which is zero while timeScale is 0.
 		Time.timeScale = 0.0f;
 	}
@@ -101,7 +101,7 @@ public class GameSceneHeaderManager : SingletonMonoBehaviour<GameSceneHeaderMana
 	// 最初にする処理
 	void Start ()
 	{
-		// Syncs the off mark with the saved sound setting so the button matches on scene load.
+		// Syncs the off mark with the current sound setting so the button matches on scene load.
 		if( SoundManager.Instance.GetSoundOnOff() ){
 			_soundButton.transform.GetChild(0).gameObject.SetActive(false);
 		}else{

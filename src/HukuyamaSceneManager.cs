@@ -2,8 +2,8 @@ using UnityEngine;
 
 
 /// <summary>
-/// Scene controller for the room-escape stage. Panel switching, item pop-ups and the inventory
-/// icons all hang off _eventBitFlags.
+/// Scene controller for the room-escape stage: panel switching, item pop-ups and the inventory
+/// icons, which Update shows from the item bits in _eventBitFlags.
 /// </summary>
 public class HukuyamaSceneManager : SingletonMonoBehaviour<HukuyamaSceneManager>
 {

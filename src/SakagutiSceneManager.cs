@@ -301,8 +301,8 @@ public class SakagutiSceneManager : SingletonMonoBehaviour<SakagutiSceneManager>
             }
             //HPを変更（体力を表示）
             _playerHp.transform.localScale = new Vector3(_playerActionControl.GetComponent<CharaGrapllingControlBase>().GetCharaHPRate(), 1, 1);
-            // The player's special gauge is redrawn here as well, so any change that Damage makes
-            // to the special rate shows up at once.
+            // The player's special gauge is redrawn here as well, although Damage leaves the special
+            // rate unchanged.
             _playerSpecial.transform.localScale = new Vector3(_playerActionControl.GetComponent<CharaGrapllingControlBase>().GetCharaSpecialRate(), 1, 1);
             //プレイヤーの体力がなくなりゲームオーバー
             if (_playerActionControl.GetComponent<CharaGrapllingControlBase>().GetCharaHPRate() <= 0f)

@@ -157,12 +157,12 @@ public class StageSelectSceneManager : MonoBehaviour
 			stageListCount++;
 		}
 
-		int stageListCount2 = 0;
+		int stageIndex = 0;
 		foreach (GameObject selectStage in _StageList)
 		{
 			// Position in _StageList decides which clear flag a button reads, so the list order in
 			// the inspector must match these cases; entries past index 9 get no mark.
-			switch (stageListCount2)
+			switch (stageIndex)
 			{
 				// JIRA関連：MNCLT-427
 				case 0:
@@ -243,7 +243,7 @@ public class StageSelectSceneManager : MonoBehaviour
 					break;
 			}
 
-			stageListCount2++;
+			stageIndex++;
 		}
 		// With ten or more clears the continue panel moves into the scrolled content, and its
 		// scale is reset to 1 after reparenting.
@@ -266,11 +266,10 @@ public class StageSelectSceneManager : MonoBehaviour
 	{
 		CountInterStitial();
 		// Distance past the last full page. At x = -2000 this gives 200, under half a page, so the
-		// count steps back one. From 500 or more past, the current page is kept, which snaps back
-		// to the nearer page.
-		int countStage = (int)_contentsObject.transform.localPosition.x % 900;
-		countStage *= -1;
-		if (countStage<450)
+		// count steps back one. From 450 or more past, the current page is kept.
+		int pageOffset = (int)_contentsObject.transform.localPosition.x % 900;
+		pageOffset *= -1;
+		if (pageOffset<450)
 		{
 			_stageMoveCount --;
         }
@@ -290,9 +289,9 @@ public class StageSelectSceneManager : MonoBehaviour
 		// offset 700, so it moves to page 4.
 		if (_stageMoveCount<=9)
 		{
-			int countStage = (int)_contentsObject.transform.localPosition.x % 900;
-			countStage *= -1;
-			if (countStage < 450)
+			int pageOffset = (int)_contentsObject.transform.localPosition.x % 900;
+			pageOffset *= -1;
+			if (pageOffset < 450)
 			{
 				_stageMoveCount += 1;
 			}

@@ -27,7 +27,7 @@ public class StopperScript : MonoBehaviour
                 isActive = false;
 
                 GetComponentInChildren<RawImage>().texture = null;
-                // Alpha 255 is read as full opacity; the texture is removed here, so the slot
+                // Alpha 0 hides the slot; the texture is removed here, so the slot
                 // becomes empty.
                 GetComponentInChildren<RawImage>().color = new Color(255, 255, 255, 0);
             }

@@ -244,15 +244,15 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
     }
 
     // スリープ/ホームボタン
-    private void OnApplicationPause(bool active_flag)
+    private void OnApplicationPause(bool pauseStatus)
     {
-        if (active_flag)
+        if (pauseStatus)
         {
-            // 起動してきた
+            // 一時停止した
         }
         else
         {
-            // 一時停止した
+            // 起動してきた
         }
     }
 }

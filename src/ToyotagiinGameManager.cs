@@ -660,7 +660,7 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
     }
     public void JpopGetAction()
     {
-        // _jpopFlag starts true, so this path is skipped unless the flag is cleared elsewhere.
+        // _jpopFlag starts true and nothing clears it, so this path is always skipped.
         // Normally this acts as a tap on holder 2 and pulls its item back into inventory.
         if (!_jpopFlag)
         {
@@ -699,11 +699,11 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
         SingletonMonoBehaviour<SoundManager>.Instance.PlaySE2((int)SoundManager.SE_ID.SELECT);
         // A null holder3 counts as correct placement. Only the texture named "chibetto" makes
         // _nuigurumiPosition false.
-        Texture texture = holder3.GetComponent<RawImage>().texture;
+        Texture holder3Texture = holder3.GetComponent<RawImage>().texture;
 
-        if (texture != null)
+        if (holder3Texture != null)
         {
-            if (texture.name == "chibetto") //1
+            if (holder3Texture.name == "chibetto") //1
             {
                 _nuigurumiPosition = false;
             }
@@ -716,10 +716,10 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
             _nuigurumiPosition = true;
         }
         bool otyaFlag = false;
-        Texture texture2 = holder2.GetComponent<RawImage>().texture;
-        if (texture2 != null)
+        Texture holder2Texture = holder2.GetComponent<RawImage>().texture;
+        if (holder2Texture != null)
         {
-            if (texture2.name == "otya") //1
+            if (holder2Texture.name == "otya") //1
             {
                 otyaFlag = true;
             }
@@ -746,10 +746,10 @@ public class ToyotagiinGameManager : SingletonMonoBehaviour<ToyotagiinGameManage
         _finishManager.SetActive(true);
         int FinishId = -1;
         bool otyaFlag = false;
-        Texture texture2 = holder2.GetComponent<RawImage>().texture;
-        if (texture2 != null)
+        Texture holder2Texture = holder2.GetComponent<RawImage>().texture;
+        if (holder2Texture != null)
         {
-            if (texture2.name == "otya") //1
+            if (holder2Texture.name == "otya") //1
             {
                 otyaFlag = true;
             }

@@ -12,9 +12,9 @@ public class ToyotagiinSceneFinishAnimation : MonoBehaviour {
     /// </summary>
     private int _finishAnimationPattern = -1;
 
-    public void StartCarInAnimation(int win_or_lose)
+    public void StartCarInAnimation(int pattern)
     {
-        _finishAnimationPattern = win_or_lose;
+        _finishAnimationPattern = pattern;
         gameObject.GetComponent<Animator>().Play("carInAnimation");
     }
 
